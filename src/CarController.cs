@@ -125,11 +125,11 @@ public class CarController : MonoBehaviour {
 	}
 	
 	//
-	// Espera un momento antes de mostrar la opcion "Tap to start"
+	// Espera un momento antes de ocultar la opcion "Tap to start"
 	//
 	public IEnumerator HideGUI () {
 		// Waits in scaled time, so while Time.timeScale is 0 the wait does not advance.
 		yield return new WaitForSeconds(1.5f);
-		TapToStart.SetActive(true);
+		TapToStart.SetActive(false);
 	}
 }

@@ -10,7 +10,7 @@ public class Collision : MonoBehaviour {
 	public void OnTriggerEnter (Collider collider)
 	{
 		// Se destruye al tocar un enemigo o un destructor
-		if (collider.gameObject.tag == "Enemy") Destroy(this.gameObject);
+		if (collider.gameObject.tag == "enemy") Destroy(this.gameObject);
 		else if (collider.gameObject.tag == "Destroy") Destroy(this.gameObject);
 		// Clean debris
 		if (this.gameObject.name == "rock(Clone)") Destroy(this.gameObject);

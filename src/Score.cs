@@ -33,5 +33,12 @@ public class Score : MonoBehaviour {
 		scoreGUI.text = score.ToString();
 	}
 
-	public void ShowTutorials () {}
+	// Muestra los tutoriales del auto (si los tiene) solo la primera vez
+	public void ShowTutorials () {
+		CarController cc = GetComponent(typeof(CarController)) as CarController;
+		if (cc) {
+			cc.tutsHolder.SetActive(true);
+			PlayerPrefs.SetInt("isFirstRun", 1);
+		}
+	}
 }

@@ -19,7 +19,7 @@ public class SpeedUp : MonoBehaviour {
 		// its upper bound. The lane comes from pos.
 		transform.position = new Vector3(pos[Random.Range(0, 3)], 22, transform.position.z + Random.Range(25000, 30000));
 		cc = (CarController)GameObject.FindGameObjectWithTag("player").GetComponent(typeof(CarController));
-		dir = (int) transform.position.x;
+		dir = System.Array.IndexOf(pos, transform.position.x);
 	}
 	
 	public virtual IEnumerator OnTriggerEnter(Collider coll) {
@@ -58,7 +58,7 @@ public class SpeedUp : MonoBehaviour {
 		// Once the pickup is behind the destroyer, it respawns 40000 to 59999 units ahead.
 		if(transform.position.z < destroyer.position.z) {
 			transform.position = new Vector3(pos[Random.Range(0, 3)], 22, destroyer.position.z + Random.Range(40000, 60000));
-			dir = (int) transform.position.x;
+			dir = System.Array.IndexOf(pos, transform.position.x);
 		}
 	}
 }

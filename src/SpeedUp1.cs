@@ -17,7 +17,7 @@ public class SpeedUp1 : MonoBehaviour {
 		// excluded.
 		transform.position = new Vector3(pos[Random.Range(0, 3)], 22, transform.position.z + Random.Range(25000, 30000));
 		cc = (CarController1)GameObject.FindGameObjectWithTag("player").GetComponent(typeof(CarController1));
-		dir = (int)transform.position.x;
+		dir = System.Array.IndexOf(pos, transform.position.x);
 	}
 	
 	public virtual IEnumerator OnTriggerEnter(Collider coll) {
@@ -54,7 +54,7 @@ public class SpeedUp1 : MonoBehaviour {
 		// Once passed by the destroyer, the pickup respawns 40000 to 59999 units ahead.
 		if(transform.position.z < destroyer.position.z) {
 			transform.position = new Vector3(pos[Random.Range(0, 3)], 22, destroyer.position.z + Random.Range(40000, 60000));
-			dir = (int)transform.position.x;
+			dir = System.Array.IndexOf(pos, transform.position.x);
 		}
 	}
 }
