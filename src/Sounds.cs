@@ -19,7 +19,7 @@ public class Sounds {
 		source.PlayOneShot(clip);
 	}
 
-	// Los efectos estan activos mientras "sfxOff" no valga 1
+	// Los efectos estan activos mientras "sfxOff" valga 0 (o no exista)
 	public static bool ShouldPlaySFX () {
 		return PlayerPrefs.GetInt("sfxOff") == 0;
 	}
