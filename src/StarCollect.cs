@@ -48,9 +48,9 @@ public class StarCollect : MonoBehaviour {
 				starBurst.Emit();
 			}
 			else {
-	            // Eases toward the target by 4×deltaTime of the remaining gap each frame. The
+	            // Moves toward the target by 4×deltaTime of the full height each frame. The
 	            // clamp keeps the bar at or below full height.
-	            float grownY = Mathf.Lerp(starsBar.localScale.y, valToAdd, 4 * Time.deltaTime);
+	            float grownY = Mathf.MoveTowards(starsBar.localScale.y, valToAdd, 4 * Time.deltaTime * starsGUIRatio);
 	            Vector3 grownScale = starsBar.localScale;
 	            grownScale.y = grownY;
 	            starsBar.localScale = grownScale;

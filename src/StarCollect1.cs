@@ -48,8 +48,8 @@ public class StarCollect1 : MonoBehaviour {
 				starBurst.Emit();
 			}
 			else {
-	            // Moves 4×deltaTime of the remaining gap each frame, then clamps to full height.
-	            float grownY = Mathf.Lerp(starsBar.localScale.y, valToAdd, 4 * Time.deltaTime);
+	            // Moves 4×deltaTime of the full height each frame, then clamps to full height.
+	            float grownY = Mathf.MoveTowards(starsBar.localScale.y, valToAdd, 4 * Time.deltaTime * starsGUIRatio);
 	            Vector3 grownScale = starsBar.localScale;
 	            grownScale.y = grownY;
 	            starsBar.localScale = grownScale;

@@ -81,8 +81,6 @@ public class RuleTests : Play {
 		GameObject star = Find("Coins/star");
 		MoveOnto(star, Body());
 		Device.Wait(0.7f);
-		MoveOnto(star, Body());
-		Device.Wait(0.7f);
 		Assert.Equal("x 2", Text("HUD/Multiplier"));
 		Assert.Equal(0, (int)sc.stars);
 		Assert.Equal(4, (int)sc.starsRequired);

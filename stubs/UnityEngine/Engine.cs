@@ -216,6 +216,10 @@ namespace UnityEngine {
 			return a + (b - a) * Clamp(t, 0, 1);
 		}
 
+		public static float MoveTowards (float current, float target, float maxDelta) {
+			return current < target ? System.Math.Min(current + maxDelta, target) : System.Math.Max(current - maxDelta, target);
+		}
+
 		public static float Clamp (float value, float min, float max) {
 			return value < min ? min : value > max ? max : value;
 		}
