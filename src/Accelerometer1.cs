@@ -24,21 +24,19 @@ public class Accelerometer1 : MonoBehaviour {
 		currSpeed = maxSpeed;
 		cc = (CarController1)transform.parent.GetComponent(typeof(CarController1));
 		carColl = (CarCollider1)GameObject.Find("Car/Armature").GetComponent(typeof(CarCollider1));
-		// -1 keeps the screen awake, since play uses tilt and gives no touches.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen awake, since play uses tilt and gives no touches.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		Vector2 acceleration = Vector2.zero;
-	    float x;
-		acceleration.x = x = Input.acceleration.x;
+		float x = Input.acceleration.x;
 		// Steering only runs after the start and before a crash.
 		if(cc.started && !carColl.isHit) {
 
            // Tilt past 0.21 steers. Between 0.16 and 0.21 on either side, nothing changes, which
            // leaves a dead band.
-           if(x < -21f/100) { //-0.21
+           if(x < -0.21f) {
                 Vector3 leftPos = carTransform.position;
                 // Each frame covers a deltaTime×speed share of the remaining distance, so the car
                 // slows as it nears the lane.
@@ -59,7 +57,7 @@ public class Accelerometer1 : MonoBehaviour {
                     carTransform.rotation = leftRot;
                 }
             }
-            if (x > 21f/100) {//0.21
+            if (x > 0.21f) {
                 Vector3 rightPos = carTransform.position;
                 rightPos.x = Mathf.Lerp(carTransform.position.x, pos[2], Time.deltaTime * speed);
                 carTransform.position = rightPos;
@@ -76,7 +74,7 @@ public class Accelerometer1 : MonoBehaviour {
                     carTransform.rotation = rightRot;
                 }
             }
-            else if(x > -16f/100 && x < 16f/100) {
+            else if(x > -0.16f && x < 0.16f) {
 
                 Vector3 centerPos = carTransform.position;
                 centerPos.x = Mathf.Lerp(carTransform.position.x, pos[1], Time.deltaTime * speed);
