@@ -27,15 +27,13 @@ public class MapControl : MonoBehaviour {
 	// Cuando salgamos del road colocamos los proximos
 	//
 	public void OnTriggerEnter (Collider coll) {
-		var cc1 = cc;
-		var ac = accel;
 		// Fires only for the object named Car with tag player.
 		if(coll.name == "Car" && coll.tag == "player") {
 			StartCoroutine(ApplyMap());
 			// Each segment passed adds 3 to the car's maxSpeed and 0.5 to the accelerometer's.
 			// This lasts until the level reloads.
-			cc1.maxSpeed += 3;
-			ac.maxSpeed += 0.5f;
+			cc.maxSpeed += 3;
+			accel.maxSpeed += 0.5f;
 		}
 	}
 
@@ -47,15 +45,13 @@ public class MapControl : MonoBehaviour {
 		// Moves the next segment to the current end, then moves this trigger there too, so it
 		// fires again at the end of the new segment.
 		yield return new WaitForSeconds(0.6f);
-		var x = currEnd.position.z;
-		var vect1 = next.position;
-		vect1.z = x;
-		next.position = vect1;
+		var nextPos = next.position;
+		nextPos.z = currEnd.position.z;
+		next.position = nextPos;
 
-		var z = currEnd.position.z;
-		var vect = transform.position;
-		vect.z = z;
-		transform.position = vect;
+		var triggerPos = transform.position;
+		triggerPos.z = currEnd.position.z;
+		transform.position = triggerPos;
 
 		// Must come after the moves, so currEnd then refers to the segment just placed.
 		Swap ();
@@ -65,8 +61,7 @@ public class MapControl : MonoBehaviour {
 	// Swapieamos los enfrente y los atras para lograr la iteraccion
 	//
 	public void Swap () {
-		Transform temp = null;
-		temp = next;
+		Transform temp = next;
 		next = current;
 		current = temp;
 

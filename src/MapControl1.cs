@@ -23,35 +23,31 @@ public class MapControl1 : MonoBehaviour {
 	}
 
 	public virtual void OnTriggerEnter(Collider coll) {
-		CarController1 cont = cc;
-		Accelerometer1 Acont = accel;
 		if(coll.name == "Armature") {
 			StartCoroutine(ApplyMap());
 			// Each segment passed raises both speed caps.
-			cont.maxSpeed = cont.maxSpeed + 3;
-			Acont.maxSpeed = Acont.maxSpeed + 0.5f;
+			cc.maxSpeed += 3;
+			accel.maxSpeed += 0.5f;
 		}
 	}
 	
 	public virtual IEnumerator ApplyMap() {
 		// The delay lets the car clear the trigger before anything moves.
 		yield return new WaitForSeconds(0.6f);
-	    float endZ = currEnd.position.z;
 	    Vector3 nextPos = next.position;
-	    nextPos.z = endZ;
+	    nextPos.z = currEnd.position.z;
 	    next.position = nextPos;
 		
 	    // The trigger moves to the same end point, so it fires again at the next segment.
-	    float triggerZ = currEnd.position.z;
 	    Vector3 triggerPos = transform.position;
-	    triggerPos.z = triggerZ;
+	    triggerPos.z = currEnd.position.z;
 	    transform.position = triggerPos;
 		// Swap runs last so currEnd names the segment that was just placed.
-		Swap();}
+		Swap();
+	}
 	
 	public virtual void Swap() {
-		Transform temp = null;
-		temp = next;
+		Transform temp = next;
 		next = current;
 		current = temp;
 		currEnd = current.FindChild("end");
