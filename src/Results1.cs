@@ -40,9 +40,8 @@ public class Results1 : MonoBehaviour {
 	}
 	
 	public virtual void UpdateGUI() {
-	    int x;
-		for(x = 0; x<objectsToHide.Length; x++) {
-			objectsToHide[x].gameObject.SetActive(false);
+		for(int i = 0; i<objectsToHide.Length; i++) {
+			objectsToHide[i].gameObject.SetActive(false);
 		}
 		starsGUI.text = sc.totalStars.ToString();
 		distanceGUI.text = "Distance : " + myScore.score;
@@ -53,15 +52,14 @@ public class Results1 : MonoBehaviour {
 		// Example: a multiplier of 3, 40 stars and a distance of 500 give 3×540 = 1620.
 		int total = sc.multiplier * (sc.totalStars + myScore.score);
 		PluginsController.ReportScore(total, "YOUR_LEADERBOARD_ID");
-		var hashtable2 = new Hashtable();
+		var arguments = new Hashtable();
 		
-		hashtable2.Add("from", 0);
-		hashtable2.Add("to", total);
+		arguments.Add("from", 0);
+		arguments.Add("to", total);
 		// iTween calls updateFromValue with values from 0 to total over 2 s.
-		hashtable2.Add("onupdate", "updateFromValue");
-		hashtable2.Add("time", 2);
-        var hashtable = hashtable2;
-		iTween.ValueTo(gameObject, hashtable);
+		arguments.Add("onupdate", "updateFromValue");
+		arguments.Add("time", 2);
+		iTween.ValueTo(gameObject, arguments);
 		// GetInt returns 0 for a missing key, so the first positive score is stored.
 		if(total > PlayerPrefs.GetInt("highScore")) {
 			PlayerPrefs.SetInt("highScore", total);
@@ -76,14 +74,13 @@ public class Results1 : MonoBehaviour {
 	}
 
 	public virtual void Show() {
-		var hashtable2 = new Hashtable();
+		var arguments = new Hashtable();
 		
 		// Slides the panel to a fixed local position over 0.6 s.
-		hashtable2.Add("position", new Vector3(532, 36, 0));
-		hashtable2.Add("easetype", "easeInOutQuart");
-		hashtable2.Add("time", 0.6f);
-		hashtable2.Add("islocal", true);
-		var hashtable = hashtable2;
-		iTween.MoveTo(gameObject, hashtable);
+		arguments.Add("position", new Vector3(532, 36, 0));
+		arguments.Add("easetype", "easeInOutQuart");
+		arguments.Add("time", 0.6f);
+		arguments.Add("islocal", true);
+		iTween.MoveTo(gameObject, arguments);
 	}
 }
