@@ -28,7 +28,7 @@ public class AIController : MonoBehaviour {
 			carTransform.localEulerAngles = new Vector3(0f, 0f, 0f);
 		}
 		cc = GameObject.Find("Car").GetComponent(typeof(CarController)) as CarController;
-		canMove = Random.Range(0, 2) == 0? true : false;
+		canMove = Random.Range(0, 2) == 0;
 		speed = 25;
 		// First call after 0.2 s. After that it repeats at one interval per car, from 5 to 11
 		// seconds because the integer maximum is exclusive.
@@ -63,24 +63,20 @@ public class AIController : MonoBehaviour {
 	// Avanza el auto enemigo y lo acerca a su carril actual
 	// 
 	public void FixedUpdate () {
-		var delta = Time.deltaTime*10;
 		if (cc.started) {
 				// Lerp toward z+10 with t = deltaTime*speed. With a 0.02 s step and speed 25, t =
 				// 0.5, so the car moves 5 units. Once t reaches 1 it caps at 10 units.
-				var z = Mathf.Lerp(transform.position.z, transform.position.z+10, Time.deltaTime*speed);		
-				var vect1 = carTransform.position;
-				vect1.z = z;
-				carTransform.position = vect1;	
+				var ahead = carTransform.position;
+				ahead.z = Mathf.Lerp(transform.position.z, transform.position.z+10, Time.deltaTime*speed);
+				carTransform.position = ahead;	
 				// Closes 4% of the gap to the lane each 0.02 s step.
-				var x = Mathf.Lerp(carTransform.position.x, pos[dir], Time.deltaTime*2);	
-				var vect = carTransform.position;
-				vect.x = x;
-				carTransform.position = vect;		
+				var lane = carTransform.position;
+				lane.x = Mathf.Lerp(carTransform.position.x, pos[dir], Time.deltaTime*2);
+				carTransform.position = lane;		
 
-			var x2 = Mathf.Clamp(carTransform.position.x, -clampLimit, clampLimit);
-			var vect2 = carTransform.position;
-			vect2.x = x2;
-			carTransform.position = vect2;
+			var clamped = carTransform.position;
+			clamped.x = Mathf.Clamp(carTransform.position.x, -clampLimit, clampLimit);
+			carTransform.position = clamped;
 
 			if (transform.position.z < destroyer.position.z) {
 	   		Reposition();
@@ -112,7 +108,7 @@ public class AIController : MonoBehaviour {
 
 	 public void Reposition () {
 	 	transform.position = new Vector3(pos[Random.Range(0,3)], 10, destroyer.position.z+6800);
-	 	canMove = Random.Range(0, 2) == 0? true : false;
+	 	canMove = Random.Range(0, 2) == 0;
 	 	if (gameObject.name == "Enemy1") {
 	 		gameObject.renderer.sharedMaterial = mats[Random.Range(0,mats.Length)];
 	 	}
