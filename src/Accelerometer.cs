@@ -40,29 +40,25 @@ public class Accelerometer : MonoBehaviour {
 	// del dispositivo
 	//
 	public void Update () {		
-		var tempX = Vector2.zero;
-		tempX.x = Input.acceleration.x;							
+		var tilt = Input.acceleration.x;
 
 		if (cc.started && !cc.isHit) {
 				// Past ±0.21 the car steers to a side lane; inside ±0.16 it returns to the centre.
 				// Between 0.16 and 0.21 nothing moves, which keeps it from flickering between
 				// lanes. t = deltaTime*9 closes about 15% of the gap per frame at 60 fps.
-				if (tempX.x < -0.21f) {
-					var x = Mathf.Lerp(carTransform.position.x, pos[0], Time.deltaTime*9);
+				if (tilt < -0.21f) {
 					var vect = carTransform.position;
-					vect.x = x;
+					vect.x = Mathf.Lerp(carTransform.position.x, pos[0], Time.deltaTime*9);
 					carTransform.position = vect;
 				}
-				if (tempX.x > 0.21f) {
-					var x1 = Mathf.Lerp(carTransform.position.x, pos[2], Time.deltaTime*9);
-					var vect1 = carTransform.position;
-					vect1.x = x1;
-					carTransform.position = vect1;
-				} else if (tempX.x > -0.16f && tempX.x < 0.16f) {
-					var x2 = Mathf.Lerp(carTransform.position.x, pos[1], Time.deltaTime*9);
-					var vect2 = carTransform.position;
-					vect2.x = x2;
-					carTransform.position = vect2;
+				if (tilt > 0.21f) {
+					var vect = carTransform.position;
+					vect.x = Mathf.Lerp(carTransform.position.x, pos[2], Time.deltaTime*9);
+					carTransform.position = vect;
+				} else if (tilt > -0.16f && tilt < 0.16f) {
+					var vect = carTransform.position;
+					vect.x = Mathf.Lerp(carTransform.position.x, pos[1], Time.deltaTime*9);
+					carTransform.position = vect;
 				}
 		}
 	}

@@ -10,9 +10,8 @@ public class CameraFollow : MonoBehaviour {
 
 	public void Update () {
 		// A [0,0] clamp always sets x to 0, so the camera never follows the car sideways.
-		var x = Mathf.Clamp(transform.position.x, 0, 0);
 		var vect = transform.position;
-		vect.x = x;
+		vect.x = Mathf.Clamp(transform.position.x, 0, 0);
 		transform.position = vect;
 	}
 }
