@@ -20,17 +20,14 @@ public class Obstacle : MonoBehaviour {
 		// Si el objeto se llama 2pos, moverlo entre dos posiciones. Si es cualquier otro,
 		// moverlo entre 3 posiciones distintas
 		//
-		float x;
 		if (gameObject.name == "2pos") {
-			x = pos2[Random.Range(0,2)];
 			var vect = transform.localPosition;
-			vect.x = x;
+			vect.x = pos2[Random.Range(0,2)];
 			transform.localPosition = vect;
 		} else { 
-			x = pos[Random.Range(0,3)];
-			var vect2 = transform.localPosition;
-			vect2.x = x;
-			transform.localPosition = vect2;
+			var vect = transform.localPosition;
+			vect.x = pos[Random.Range(0,3)];
+			transform.localPosition = vect;
 		}
 		// Checks ten times a second instead of every frame.
 		InvokeRepeating("DestroyObs", 0.1f, 0.1f);
