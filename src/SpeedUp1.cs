@@ -43,7 +43,7 @@ public class SpeedUp1 : MonoBehaviour {
 			// The cap goes to 60 above the speed at pickup, then drops to 5 above it after 9 s.
 			cc.maxSpeed = initSpeed + 60;
 			// Moving the pickup first keeps it from firing again mid-boost.
-			gameObject.transform.position = new Vector3(pos[Random.Range(0, 3)], 22, coll.transform.position.z + Random.Range(50000, 85000));
+			transform.position = new Vector3(pos[Random.Range(0, 3)], 22, coll.transform.position.z + Random.Range(50000, 85000));
 			yield return new WaitForSeconds(9);
 			cc.maxSpeed = initSpeed + 5;
 		}

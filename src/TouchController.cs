@@ -57,7 +57,6 @@ public class TouchController : MonoBehaviour {
 			
 		Touch t = new Touch();				
 		if (Input.touchCount > 0) {
-			t = new Touch();
 			// Only one touch is tracked: the newest finger when getLastTouch is set, otherwise the
 			// first.
 			if (getLastTouch) {
@@ -188,7 +187,7 @@ public class TouchController : MonoBehaviour {
 		RaycastHit hit;
 		// Inactive objects never count. The ray runs from Camera.main for at most 1000 units, and
 		// obj must have a collider.
-		return (obj.active ? obj.collider.Raycast(Camera.main.ScreenPointToRay((Vector3)pos), out hit, 1000) : false);
+		return (obj.active ? obj.collider.Raycast(Camera.main.ScreenPointToRay(pos), out hit, 1000) : false);
 	}
 
 }
